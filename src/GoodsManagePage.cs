@@ -87,6 +87,8 @@ namespace renbetra
 		private void InitializeComponent()
 		{    
 			this.Button1.Click += new System.EventHandler(this.Button1_Click);
+			this.btnadd.Click += new System.EventHandler(this.btnadd_Click);
+			this.DataGrid2.DeleteCommand += new System.Web.UI.WebControls.DataGridCommandEventHandler(this.DataGrid2_DeleteCommand);
 			this.DataGrid2.SelectedIndexChanged += new System.EventHandler(this.DataGrid2_SelectedIndexChanged);
 			this.Button2.Click += new System.EventHandler(this.Button2_Click);
 			this.DataGrid1.SelectedIndexChanged += new System.EventHandler(this.DataGrid1_SelectedIndexChanged);
@@ -116,7 +118,7 @@ namespace renbetra
 
 		private void DataGrid2_DeleteCommand(object source, System.Web.UI.WebControls.DataGridCommandEventArgs e)
 		{//删除功能
-			int i=e.Item.ItemIndex;
+			int i=Convert.ToInt32(DataGrid2.DataKeys[e.Item.ItemIndex]);
 			SqlConnection con=Database.mycon();
 			con.Open();
 			SqlCommand scd=new SqlCommand("delete from teltable where telid="+i,con);
