@@ -7,7 +7,7 @@ mkdir -p logs
 dotnet build src -v q -nologo
 dotnet build stubs/SqlServer -o stubs/SqlServer/bin -v q -nologo
 # 先停掉上次启动的进程
-[ -f logs/nginx.pid ] && nginx -p "$PWD/" -c logs/nginx.conf -s stop 2>/dev/null || true
+pkill -f 'c logs/nginx.conf' || true
 pkill -f 'SqlServer.dll' || true
 pkill -f 'fastcgi-mono-server4' || true
 sleep 1
