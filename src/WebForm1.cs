@@ -164,6 +164,7 @@ namespace renbetra
 		{
 			teltable tabsort=new teltable();
 			tabsort.telid=Convert.ToInt32(ddlsort.SelectedValue);
+			this.DataGrid1.CurrentPageIndex=0;//换类别后从第一页显示
 			this.DataGrid1.DataKeyField="telid";
 			this.DataGrid1.DataSource=teltableop.selecttel(tabsort);
 			this.DataGrid1.DataBind();

@@ -66,6 +66,8 @@ public class ShopTests
 		Assert.NotEmpty(second);
 		Assert.Empty(second.Intersect(first));
 		Assert.DoesNotContain(samsung,b.Html);
+		b.Post("ddlsort",("ddlsort","3"));
+		Assert.Contains(samsung,b.Html);
 	}
 
 	[Fact]
