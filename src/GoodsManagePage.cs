@@ -31,6 +31,9 @@ namespace renbetra
 	
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			//只有管理员登录后才能进入
+			if(Convert.ToString(Session["usertype"])!="admin")
+				Response.Redirect("index.aspx");
 			//pinglun视图
 			SqlConnection con=Database.mycon();
 			SqlDataAdapter da=new SqlDataAdapter("select *  from pinglun",con);
@@ -57,6 +60,8 @@ namespace renbetra
 				ddlsort.DataTextField="telsortname";
 				ddlsort.DataValueField="telsortid";
 				ddlsort.DataBind();
+				dr.Close();
+				mycon.Close();
 			}
 		}
 
@@ -107,6 +112,7 @@ namespace renbetra
 			mycommand.Parameters.AddWithValue("@telsortid",Convert.ToInt32(ddlsort.SelectedValue));
 			mycommand.Parameters.AddWithValue("@telprice",Convert.ToDouble(txtprice.Text));
 			mycommand.ExecuteNonQuery();
+			mycon.Close();
 			filldg();
 		}
 
@@ -123,6 +129,7 @@ namespace renbetra
 			con.Open();
 			SqlCommand scd=new SqlCommand("delete from teltable where telid="+i,con);
 			scd.ExecuteNonQuery();
+			con.Close();
 			filldg();
             Response.Write(scd.CommandText.ToString());
 		}

@@ -144,6 +144,8 @@ namespace renbetra
 				TextBox1.Text="";
 				TextBox2.Text="";
 			}
+			dr.Close();
+			con.Close();
 		}
 
 		private void Button2_Click(object sender, System.EventArgs e)
@@ -201,6 +203,7 @@ namespace renbetra
 				sql.Parameters.AddWithValue("@telid",telid);
 				sql.Parameters.AddWithValue("@username",name);
 				sql.ExecuteNonQuery();
+				con.Close();
 			}
 		}
 
@@ -226,6 +229,9 @@ namespace renbetra
 			//如果 表中存在此用户名和密码则转入
 			if (dr.Read())
 			{
+				Session["usertype"]="admin";//记录管理员身份
+				dr.Close();
+				con.Close();
 				if(RadioButton2.Checked)
 					Response.Redirect("goodmg.aspx");
 				if(RadioButton1.Checked)
@@ -235,8 +241,10 @@ namespace renbetra
 				//对用户输入的错误提示
 			else
 				this.Page.RegisterStartupScript("alert","<script   language   =   javascript>alert('您的输入有误请重新输入！');</script>");
-			TextBox1.Text="";
-			TextBox2.Text="";
+			dr.Close();
+			con.Close();
+			TextBox3.Text="";
+			TextBox4.Text="";
 		}
 
 		private void Button6_Click(object sender, System.EventArgs e)

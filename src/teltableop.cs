@@ -23,6 +23,7 @@ namespace renbetra
 			}
 			DataSet ds=new DataSet();
 			da.Fill(ds,"tellist");//调用的表
+			con.Close();
 			return ds.Tables["tellist"];
 		}
 	}

@@ -33,6 +33,9 @@ namespace renbetra
 	
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			//只有管理员登录后才能进入
+			if(Convert.ToString(Session["usertype"])!="admin")
+				Response.Redirect("index.aspx");
 			if(!IsPostBack)
 				filldg();
 		}

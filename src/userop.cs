@@ -34,6 +34,7 @@ namespace renbetra
 			SqlCommand sqlc=new SqlCommand("select count(*) from login where username=@username",con);
 			sqlc.Parameters.AddWithValue("@username",username??"");
 			int num=Convert.ToInt32(sqlc.ExecuteScalar());//将返回值转换成int型
+			con.Close();
 			if(num>0)
 				return true;
 			else
@@ -56,6 +57,7 @@ namespace renbetra
 			sqlc.Parameters.AddWithValue("@dress",p.dress??"");
 			sqlc.Parameters.AddWithValue("@usertype",p.usertype??"");
 			sqlc.ExecuteNonQuery();
+			con.Close();
 			return true;
 		}
 		//更新数据
@@ -69,6 +71,7 @@ namespace renbetra
 			sqlc.Parameters.AddWithValue("@usertype",p.usertype??"");
 			sqlc.Parameters.AddWithValue("@username",p.username??"");
 			sqlc.ExecuteNonQuery();
+			con.Close();
 			return true;
 		}
 		//删除数据
@@ -80,6 +83,7 @@ namespace renbetra
 			SqlCommand sqlc=new SqlCommand("delete from login where username=@username",con);
 			sqlc.Parameters.AddWithValue("@username",p.username??"");
 			sqlc.ExecuteNonQuery();
+			con.Close();
 			return true;
 		}
 	}

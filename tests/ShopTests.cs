@@ -165,6 +165,12 @@ public class ShopTests
 		b.Post("Button5",("TextBox3","admin"),("TextBox4","wrong"));
 		Assert.Contains("alert('您的输入有误请重新输入！')",b.Html);
 		Assert.EndsWith("index.aspx",b.Url.AbsolutePath);
+		//未以管理员身份登录，直接打开管理页都回到首页
+		b.Get("goodmg.aspx");
+		Assert.EndsWith("index.aspx",b.Url.AbsolutePath);
+		b=new Browser();
+		b.Get("usermg.aspx");
+		Assert.EndsWith("index.aspx",b.Url.AbsolutePath);
 	}
 
 	[Fact]
