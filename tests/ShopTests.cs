@@ -55,6 +55,8 @@ public class ShopTests
 			AddGood(goodmg,New("e"),"4","999");
 		var b=new Browser();
 		b.Get("index.aspx");
+		b.Post(b.InRow("&gt;"));//未选类别时翻页，仍是全部商品
+		Assert.Matches("<td>(摩托罗拉|三星|索尼爱立信)</td>",b.Html);
 		b.Post("ddlsort",("ddlsort","3"));
 		Assert.Contains(samsung,b.Html);
 		Assert.Empty(Names(b.Html,"e"));
