@@ -69,7 +69,7 @@ namespace renbetra
 		{
 			//在数据显示列表中绑定teltable数据表
 			teltable tabbd=new teltable();
-			tabbd.telid=Convert.ToInt32("0");
+			tabbd.telid=0;
 			this.DataGrid2.DataKeyField="telid";
 			this.DataGrid2.DataSource=teltableop.selecttel(tabbd);
 			this.DataGrid2.DataBind();
@@ -108,7 +108,7 @@ namespace renbetra
 			SqlConnection mycon=Database.mycon();
 			mycon.Open();
 			SqlCommand mycommand=new SqlCommand("insert into teltable values(@telname,@telsortid,@telprice)",mycon);
-			mycommand.Parameters.AddWithValue("@telname",txtgoodname.Text.ToString());
+			mycommand.Parameters.AddWithValue("@telname",txtgoodname.Text);
 			mycommand.Parameters.AddWithValue("@telsortid",Convert.ToInt32(ddlsort.SelectedValue));
 			mycommand.Parameters.AddWithValue("@telprice",Convert.ToDouble(txtprice.Text));
 			mycommand.ExecuteNonQuery();
@@ -131,7 +131,7 @@ namespace renbetra
 			scd.ExecuteNonQuery();
 			con.Close();
 			filldg();
-            Response.Write(scd.CommandText.ToString());
+            Response.Write(scd.CommandText);
 		}
 
 		private void DataGrid2_SelectedIndexChanged(object sender, System.EventArgs e)

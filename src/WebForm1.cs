@@ -41,13 +41,10 @@ namespace renbetra
 		{
 			if(!IsPostBack)
 			{
-                //初始化session信息
-				string name=Convert.ToString(Session["username"]);//session信息
-				string type=Convert.ToString(Session["usertype"]);//session信息
 				Panel2.Visible=false;
 				//在数据显示列表中绑定teltable数据表
 				teltable tabbd=new teltable();
-				tabbd.telid=Convert.ToInt32("0");
+				tabbd.telid=0;
 				this.DataGrid1.DataKeyField="telid";
 				//datagrid表示数据表显示列表的名称
 				//绑定数据表
