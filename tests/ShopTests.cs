@@ -46,7 +46,7 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void J1_goods_are_listed_filtered_by_category_and_paged()
+	public void goods_are_listed_filtered_by_category_and_paged()
 	{
 		var goodmg=Admin("RadioButton2");
 		string samsung=New("s");
@@ -73,7 +73,7 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void J2_customer_logs_in_and_out()
+	public void customer_logs_in_and_out()
 	{
 		var b=new Browser();
 		b.Get("index.aspx");
@@ -92,7 +92,7 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void J3_registration_saves_the_customer_once()
+	public void registration_saves_the_customer_once()
 	{
 		string name=New("r");
 		var b=new Browser();
@@ -110,7 +110,7 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void J4_add_to_cart_needs_a_login()
+	public void add_to_cart_needs_a_login()
 	{
 		string good=New("m");
 		AddGood(Admin("RadioButton2"),good,"2","1200");
@@ -127,7 +127,7 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void J5_cart_groups_lines_and_totals()
+	public void cart_groups_lines_and_totals()
 	{
 		var goodmg=Admin("RadioButton2");
 		string x=New("m"),y=New("m");
@@ -157,7 +157,7 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void J6_only_an_admin_reaches_management()
+	public void only_an_admin_reaches_management()
 	{
 		Assert.EndsWith("usermg.aspx",Admin("RadioButton1").Url.AbsolutePath);
 		Assert.EndsWith("goodmg.aspx",Admin("RadioButton2").Url.AbsolutePath);
@@ -176,7 +176,7 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void J7_close_button_closes_the_window()
+	public void close_button_closes_the_window()
 	{
 		var b=new Browser();
 		b.Get("index.aspx");
@@ -185,7 +185,7 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void J8_admin_adds_and_deletes_goods()
+	public void admin_adds_and_deletes_goods()
 	{
 		var b=Admin("RadioButton2");
 		string g1=New("g"),g2=New("g");
@@ -199,7 +199,7 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void J9_admin_deletes_a_comment()
+	public void admin_deletes_a_comment()
 	{
 		var b=Admin("RadioButton2");
 		var row=Regex.Match(b.Html,@"<td>(\d+)</td><td>([^<]*)</td><td>guest</td>");
@@ -209,7 +209,7 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void J10_admin_manages_users()
+	public void admin_manages_users()
 	{
 		var b=Admin("RadioButton1");
 		string name=New("u"),pw=New("p");
